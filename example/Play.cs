@@ -76,7 +76,7 @@ class Play
                     AddCar(word);
                     break;
                 case "press" when Buttons.Contains(word.Last()):
-                    typeof(GameScoringManager).GetMethod(word[1]).Invoke(scoring, null);
+                    typeof(GameScoringManager).GetMethod(word.Last()).Invoke(scoring, null);
                     Show();
                     break;
                 case "run":
