@@ -98,8 +98,9 @@ public class PlayTests
     }
 
     [Fact]
-    public void VehiclesSlowBehindAnotherAndGoWhenTheyTouch()
+    public void VehiclesSlowBehindAnotherUntilItPullsAwayAndGoWhenTheyTouch()
     {
+        Shows(Play("car Sports -3 20\ncar Police -3 30\nrun 3\n")[1], "Sports (-3.00, 0.00, 90.86)");
         string screen = Play("car Sports -3 20\ncar Bus -3 30\ncar Car 3 10\ncar Taxi 3 12\nrun 1\n")[1];
         Shows(screen, "Sports (-3.00, 0.00, 39.44)", "Bus (-3.00, 0.00, 50.00)");
         Assert.DoesNotContain("\nCar (", screen);

@@ -22,6 +22,10 @@ public class StayCarOpisate : MonoBehaviour
         OpsiteText = false;
         collider = GetComponent<BoxCollider>();
         AddValueCheck = false;
+        OpsiteTimeCount = 0;
+        LastTimeStay = 0;
+        OppsiteCash = 0;
+        OpsiteTimeCountInt = 0;
         Car = GameObject.FindWithTag("Player").transform;
 
         if (PlayerPrefs.GetString("GameWayMode") == "TwoWay")

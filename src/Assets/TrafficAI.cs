@@ -69,7 +69,7 @@ public class TrafficAI : MonoBehaviour
 
         RaycastHit hit;
 
-        if (Physics.Raycast(rayForword, out hit, RayRange))
+        Physics.Raycast(rayForword, out hit, RayRange);
         {
 
             if (hit.collider != null)
