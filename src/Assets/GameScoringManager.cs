@@ -63,7 +63,7 @@ public class GameScoringManager : MonoBehaviour
     void Awake()
     {
         OppiseteImage.SetActive(false);
-        OppisteTimeCount.GetComponent<Text>().enabled = false;
+        OppisteTimeCount.enabled = false;
 
     }
 
@@ -72,7 +72,7 @@ public class GameScoringManager : MonoBehaviour
     {
         cam = GameObject.FindWithTag("MainCamera").GetComponent<Camera>();
 
-        OppisteTimeCount.GetComponent<Text>().enabled = false;
+        OppisteTimeCount.enabled = false;
         EarnDistanceValue = 1;
 
         DistanceAbovePerKm = 1.0f;
@@ -85,7 +85,7 @@ public class GameScoringManager : MonoBehaviour
         TrafficAI.PlayerKnimtec = false;
         rigid.isKinematic = false;
 
-        CurrentCarPostion = BikePlayer.GetComponent<Transform>().position.z;
+        CurrentCarPostion = BikePlayer.transform.position.z;
 
         GameSound = GetComponent<AudioSource>();
 
@@ -140,7 +140,7 @@ public class GameScoringManager : MonoBehaviour
             if (StayCarOpisate.OpsiteText)
             {
 
-                OppisteTimeCount.GetComponent<Text>().enabled = true;
+                OppisteTimeCount.enabled = true;
                 OppiseteImage.SetActive(true);
                 OppisteTimeCount.text = StayCarOpisate.OpsiteTimeCountInt.ToString() + "." + StayCarOpisate.OpsiteTimeCount.ToString();
 
@@ -148,7 +148,7 @@ public class GameScoringManager : MonoBehaviour
         }
         if (!StayCarOpisate.OpsiteText)
         {
-            OppisteTimeCount.GetComponent<Text>().enabled = false;
+            OppisteTimeCount.enabled = false;
             OppiseteImage.SetActive(false);
 
         }

@@ -20,13 +20,13 @@ public class OverTakeDetect : MonoBehaviour
     void Start()
     {
         OverTakeValuePoints = 0;
-        OverTakerValuText.GetComponent<Text>().enabled = false;
+        OverTakerValuText.enabled = false;
 
         OverTakeValue = 0;
         CheckCarObject = false;
         TotalOverTake = 0;
         TextPostion = OverTakerValuText.transform;
-        CurrentPosY = OverTakerValuText.GetComponent<Transform>().position;
+        CurrentPosY = OverTakerValuText.transform.position;
 
 
     }
@@ -39,7 +39,7 @@ public class OverTakeDetect : MonoBehaviour
 
             if (CheckObj != OverTakeTraffic)
             {
-                OverTakerValuText.GetComponent<Text>().enabled = true;
+                OverTakerValuText.enabled = true;
                 StartCoroutine(TextHideOverTake());
 
                 OverTakeValuePoints += 50;
@@ -60,7 +60,7 @@ public class OverTakeDetect : MonoBehaviour
     IEnumerator TextHideOverTake()
     {
         yield return new WaitForSeconds(0.4f);
-        OverTakerValuText.GetComponent<Text>().enabled = false;
+        OverTakerValuText.enabled = false;
     }
 
 
